@@ -127,7 +127,7 @@ namespace Installer
             }
             else if (langComboBox.SelectedItem == null)
             {
-                langComboBox.SelectedValue = "English";
+                langComboBox.SelectedIndex = Math.Max(0, langComboBox.Items.IndexOf("English"));
             }
 
             if (!configError)
@@ -192,6 +192,10 @@ namespace Installer
             try
             {
                 currentProcess = installer.runDownloader();
+                if (stornoRequested)
+                {
+                    currentProcess.Kill();
+                }
                 currentProcess.WaitForExit();
             }
             catch (Exception)
@@ -260,6 +264,10 @@ namespace Installer
             try
             {
                 currentProcess = installer.runInstaller();
+                if (stornoRequested)
+                {
+                    currentProcess.Kill();
+                }
                 currentProcess.WaitForExit();
             }
             catch (Exception)
@@ -326,7 +334,7 @@ namespace Installer
             {
                 if (prodRow.Attributes["name"].Value == productName)
                 {
-                    foreach (XmlNode compRow in prodRow["components"])
+                    foreach (XmlNode compRow in prodRow.SelectNodes("components/component"))
                     {
                         componentsPanel.Controls.Add(createComponentCheckbox(compRow.Attributes["name"].Value, compRow.Attributes["code"].Value));
                     }

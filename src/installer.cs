@@ -121,6 +121,7 @@ namespace Installer.App
 			Process p = new Process();
 			p.StartInfo.FileName = folder + Path.DirectorySeparatorChar + "setup.exe";
 			p.StartInfo.Arguments = "/download Configuration.xml";
+			p.StartInfo.WorkingDirectory = folder;
 			p.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
 			p.Start();
 			
@@ -132,6 +133,7 @@ namespace Installer.App
 			Process p = new Process();
 			p.StartInfo.FileName = folder + Path.DirectorySeparatorChar + "setup.exe";
 			p.StartInfo.Arguments = "/configure Configuration.xml";
+			p.StartInfo.WorkingDirectory = folder;
 			p.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
 			p.Start();
 

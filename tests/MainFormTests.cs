@@ -87,6 +87,14 @@ namespace Installer.Tests
             CollectionAssert.AreEqual(Names(config, "lang"), langs.Items);
             Assert.AreEqual("English", langs.SelectedItem);
             Assert.IsTrue(Find<Button>("downloadButton").Enabled);
+
+            // A product without components and languages without en-us: English by its name, no components.
+            config.LoadXml("<config><langs><lang code='de-de' name='German'/><lang code='en-gb' name='English'/></langs>"
+                + "<platforms><platform code='64' name='64-bit'/></platforms><products><product code='P' name='P' channel='C'/></products></config>");
+            typeof(MainForm).GetField("config", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, config);
+            typeof(MainForm).GetMethod("initForm", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+            Assert.AreEqual("English", langs.SelectedItem);
+            Assert.IsFalse(Find<FlowLayoutPanel>("componentsPanel").Visible);
         }
 
         [Test]
@@ -127,6 +135,7 @@ namespace Installer.Tests
             Select("langComboBox", "Czech");
             Find<CheckBox>("AccessCheckbox").Checked = false;
             Find<CheckBox>("Skype for BusinessCheckbox").Checked = false;
+            Directory.SetCurrentDirectory(Path.GetTempPath()); // started from another folder
 
             Find<Button>("downloadButton").PerformClick();
             WaitFor(() => !File.Exists(Path.Combine(folder, "setup.exe")));

@@ -24,7 +24,7 @@ namespace Setup
             try
             {
                 XmlDocument doc = new XmlDocument();
-                doc.Load(Path.Combine(folder, args[1]));
+                doc.Load(Path.GetFullPath(args[1]));
 
                 XmlElement add = doc.DocumentElement != null && doc.DocumentElement.Name == "Configuration" ? doc.DocumentElement["Add"] : null;
                 XmlElement product = add != null ? add["Product"] : null;
