@@ -21,7 +21,7 @@ namespace Installer
         protected Process currentProcess = null;
         protected System.Threading.Thread downloadThread = null;
         protected bool stornoRequested = false;
-        // for aobavoiding concurrent download on multiple rapidf click on Download button
+        // for avoiding concurrent download on multiple rapid clicks on Download button
         protected bool running = false;
 
         private System.ComponentModel.IContainer components = null;
